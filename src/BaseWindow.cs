@@ -1,0 +1,49 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+[RequireComponent(typeof(Canvas))]
+public class BaseWindow : MonoBehaviour
+{
+
+    protected virtual void OnEnable()
+    {
+        SetToFront();
+    }
+
+    private static Comparison<Canvas> cp;
+    private void SetToFront()
+    {
+        // This only reorders siblings in the hierarchy; the canvas sorting order set below decides
+        // drawing.
+        transform.SetAsLastSibling();
+        Canvas[] sdrc = UnityEngine.Object.FindObjectsOfType<Canvas>();
+        if (sdrc.Length > 0)
+        {
+            Array.Sort(sdrc,
+                new Comparison<Canvas>((x, y) =>
+                {
+                    if (x.sortingOrder > y.sortingOrder)
+                        return 1;
+                    if (x.sortingOrder < y.sortingOrder)
+                        return -1;
+                    return 0;
+                })
+            );
+            // This window's own canvas is in the array too, so its order rises by one on every
+            // call, even when it is already on top.
+            this.GetComponent<Canvas>().sortingOrder = sdrc[sdrc.Length - 1].sortingOrder + 1;
+        }
+    }
+
+    protected virtual void Show()
+    {
+        SetToFront();
+
+    }
+
+    protected virtual void Close()
+    {
+        Destroy(this.gameObject);
+    }
+}
