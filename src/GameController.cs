@@ -79,6 +79,7 @@ public class GameController : MonoBehaviour {
     /// running 42, player touchdown gives 90, not 102.
     /// </summary>
     public void EndRound(bool _playerTeam, bool _timer) {
+        startGame = false;
         linkCharControl.startGame = false;
 
         foreach (var _AI in linkControlAI) {
@@ -150,7 +151,7 @@ public class GameController : MonoBehaviour {
     private void GoGame() {
         linkCharControl.startGame = true;
         startGame = true;
-        if (startGameSound != null) SoundPlayer.Instance.Play(startGameSound);
+        if (startGameSound != null && miniTimer == 0f) SoundPlayer.Instance.Play(startGameSound);
         foreach (var _AI in linkControlAI) {
             _AI.startGame = true;
         }

@@ -107,10 +107,11 @@ public class GrappleThrow : MonoBehaviour {
     }
 
     /// <summary>
-    /// Can be called without a ball. The player's throw button is hidden either way.
+    /// Can be called without a ball, or after another character took it: then the ball stays where
+    /// it is. The player's throw button is hidden either way.
     /// </summary>
     public void Drop() {
-        if (tformBall != null) {
+        if (tformBall != null && tformBall.GetComponent<BallStat>().grappler == gameObject) {
             tformBall.transform.SetParent(null);
             tformBall.GetComponent<Rigidbody>().useGravity = true;
             tformBall.GetComponent<Rigidbody>().isKinematic = false;
