@@ -49,7 +49,7 @@ public static class Example {
             Input.SetAxis("Horizontal", way.normalized.x);
             Input.SetAxis("Vertical", way.normalized.z);
 
-            bool inReach = Vector3.Distance(ball.transform.position, player.transform.position) < 1.3f;
+            bool inReach = (ball.transform.position - player.transform.position).magnitude < 1.3f;
             bool inRange = player.transform.position.z > 5f;
             tapTimer -= FRAME;
             if (tapTimer > 0.4f) grapple.PressButton(false);

@@ -18,7 +18,7 @@ namespace UnityEngine {
             clips[_bool] = new Clip { length = _length, message = _message };
         }
 
-        public bool GetBool (string _name) {
+        private bool GetBool (string _name) {
             bool _value;
             return bools.TryGetValue(_name, out _value) && _value;
         }

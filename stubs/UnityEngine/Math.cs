@@ -26,17 +26,12 @@ namespace UnityEngine {
             get { float _length = magnitude; return _length > 1e-5f ? this / _length : zero; }
         }
 
-        public static float Distance (Vector3 _a, Vector3 _b) {
-            return (_a - _b).magnitude;
-        }
-
         public static Vector3 Cross (Vector3 _a, Vector3 _b) {
             return new Vector3(_a.y * _b.z - _a.z * _b.y, _a.z * _b.x - _a.x * _b.z, _a.x * _b.y - _a.y * _b.x);
         }
 
         public static Vector3 operator + (Vector3 _a, Vector3 _b) { return new Vector3(_a.x + _b.x, _a.y + _b.y, _a.z + _b.z); }
         public static Vector3 operator - (Vector3 _a, Vector3 _b) { return new Vector3(_a.x - _b.x, _a.y - _b.y, _a.z - _b.z); }
-        public static Vector3 operator - (Vector3 _a) { return new Vector3(-_a.x, -_a.y, -_a.z); }
         public static Vector3 operator * (Vector3 _a, float _d) { return new Vector3(_a.x * _d, _a.y * _d, _a.z * _d); }
         public static Vector3 operator * (float _d, Vector3 _a) { return _a * _d; }
         public static Vector3 operator / (Vector3 _a, float _d) { return new Vector3(_a.x / _d, _a.y / _d, _a.z / _d); }
@@ -100,7 +95,7 @@ namespace UnityEngine {
     }
 
     public static class Random {
-        internal static System.Random generator = new System.Random();
+        private static System.Random generator = new System.Random();
 
         // As Unity's integer Range, the upper bound is excluded.
         public static int Range (int _min, int _max) {
