@@ -59,6 +59,7 @@ public class GrappleThrow : MonoBehaviour {
                         tformBall = isBall.gameObject;
                         isBall.grappled = true;
                         Grapple(collBall);
+                        break;
                     }
                 }
 

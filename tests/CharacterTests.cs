@@ -18,6 +18,8 @@ public class CharacterTests : SceneTest {
     public void TapGrabsAndSecondTapThrowsAlongThrowPoint () {
         GrappleThrow grapple = Scene.player.GetComponent<GrappleThrow>();
         Run(1f);
+        // A second ball at the same spot: only one may be taken, or the other stays in the arm.
+        BallStat extra = Object.Instantiate(Ball);
         Grab(Scene.player);
         Assert.True(grapple.ballInArm);
         Assert.Same(Scene.player, Ball.grappler);
@@ -27,6 +29,7 @@ public class CharacterTests : SceneTest {
         Rigidbody ball = Ball.GetComponent<Rigidbody>();
         Assert.False(grapple.ballInArm);
         Assert.Null(Ball.transform.parent);
+        Assert.Null(extra.transform.parent);
         Assert.Equal(10f, ball.velocity.z, 1);
         Assert.Equal(0f, ball.velocity.x, 1);
         Assert.False(grapple.buttonThrow.activeSelf);
