@@ -17,10 +17,10 @@ public class BaseWindow : MonoBehaviour
         // This only reorders siblings in the hierarchy; the canvas sorting order set below decides
         // drawing.
         transform.SetAsLastSibling();
-        Canvas[] sdrc = UnityEngine.Object.FindObjectsOfType<Canvas>();
-        if (sdrc.Length > 0)
+        Canvas[] canvases = UnityEngine.Object.FindObjectsOfType<Canvas>();
+        if (canvases.Length > 0)
         {
-            Array.Sort(sdrc,
+            Array.Sort(canvases,
                 new Comparison<Canvas>((x, y) =>
                 {
                     if (x.sortingOrder > y.sortingOrder)
@@ -32,7 +32,7 @@ public class BaseWindow : MonoBehaviour
             );
             // This window's own canvas is in the array too, so its order rises by one on every
             // call, even when it is already on top.
-            this.GetComponent<Canvas>().sortingOrder = sdrc[sdrc.Length - 1].sortingOrder + 1;
+            this.GetComponent<Canvas>().sortingOrder = canvases[canvases.Length - 1].sortingOrder + 1;
         }
     }
 

@@ -14,7 +14,7 @@ public class GrappleThrow : MonoBehaviour {
     public int grappleMask;
     public bool ballInArm;
 
-    private GameObject tformBall;
+    private GameObject grappledBall;
 
     private void Start () {
         anim = GetComponent<Animator>();
@@ -23,8 +23,8 @@ public class GrappleThrow : MonoBehaviour {
     private void Update () {
         // If another character has taken the ball, its grappler changes. Clearing ballInArm makes
         // the next press grab instead of throw.
-        if (tformBall != null) {
-            if(tformBall.GetComponent<BallStat>().grappler != gameObject) {
+        if (grappledBall != null) {
+            if(grappledBall.GetComponent<BallStat>().grappler != gameObject) {
                 ballInArm = false;
             }
         }
@@ -52,12 +52,12 @@ public class GrappleThrow : MonoBehaviour {
             try {
 
                 foreach (Collider collBall in detectedColl) {
-                    BallStat isBall = collBall.GetComponent<BallStat>();
+                    BallStat ballStat = collBall.GetComponent<BallStat>();
                     // The grappled flag stops a second character from taking a ball that is
                     // already held.
-                    if (isBall != null && !isBall.grappled) {
-                        tformBall = isBall.gameObject;
-                        isBall.grappled = true;
+                    if (ballStat != null && !ballStat.grappled) {
+                        grappledBall = ballStat.gameObject;
+                        ballStat.grappled = true;
                         Grapple(collBall);
                         break;
                     }
@@ -73,36 +73,36 @@ public class GrappleThrow : MonoBehaviour {
         // push it out.
         collBall.GetComponent<Rigidbody>().useGravity = false;
         collBall.GetComponent<Rigidbody>().isKinematic = true;
-        tformBall.transform.SetParent(grappleArmPoint.transform);
-        tformBall.transform.position = grappleArmPoint.transform.position;
-        tformBall.transform.rotation = grappleArmPoint.transform.rotation;
+        grappledBall.transform.SetParent(grappleArmPoint.transform);
+        grappledBall.transform.position = grappleArmPoint.transform.position;
+        grappledBall.transform.rotation = grappleArmPoint.transform.rotation;
 
         ballInArm = true;
 
         // Other GrappleThrow instances compare this value in Update to see that they lost the
         // ball.
-        tformBall.GetComponent<BallStat>().grappler = gameObject;
+        grappledBall.GetComponent<BallStat>().grappler = gameObject;
 
         // Only the object named "Player" has a throw button. AI characters never touch it.
         if (gameObject.name == "Player") buttonThrow.SetActive(true);
     }
 
     /// <summary>
-    /// Needs tformBall to be set. Unlike Drop, there is no null check.
+    /// Needs grappledBall to be set. Unlike Drop, there is no null check.
     /// </summary>
     public void Throw() {
-        tformBall.transform.SetParent(null);
-        tformBall.GetComponent<Rigidbody>().useGravity = true;
-        tformBall.GetComponent<Rigidbody>().isKinematic = false;
+        grappledBall.transform.SetParent(null);
+        grappledBall.GetComponent<Rigidbody>().useGravity = true;
+        grappledBall.GetComponent<Rigidbody>().isKinematic = false;
         ballInArm = false;
 
-        tformBall.GetComponent<BallStat>().grappler = null;
-        tformBall.GetComponent<BallStat>().grappled = false;
+        grappledBall.GetComponent<BallStat>().grappler = null;
+        grappledBall.GetComponent<BallStat>().grappled = false;
         // The ball is unparented before it is moved, so throwPoint's world pose applies. The
         // impulse of 10 then goes along throwPoint's forward.
-        tformBall.transform.position = throwPoint.position;
-        tformBall.transform.rotation = throwPoint.rotation;
-        tformBall.GetComponent<Rigidbody>().AddForce(tformBall.transform.forward * 10, ForceMode.Impulse);
+        grappledBall.transform.position = throwPoint.position;
+        grappledBall.transform.rotation = throwPoint.rotation;
+        grappledBall.GetComponent<Rigidbody>().AddForce(grappledBall.transform.forward * 10, ForceMode.Impulse);
 
         if (gameObject.name == "Player") buttonThrow.SetActive(false);
     }
@@ -112,14 +112,14 @@ public class GrappleThrow : MonoBehaviour {
     /// it is. The player's throw button is hidden either way.
     /// </summary>
     public void Drop() {
-        if (tformBall != null && tformBall.GetComponent<BallStat>().grappler == gameObject) {
-            tformBall.transform.SetParent(null);
-            tformBall.GetComponent<Rigidbody>().useGravity = true;
-            tformBall.GetComponent<Rigidbody>().isKinematic = false;
+        if (grappledBall != null && grappledBall.GetComponent<BallStat>().grappler == gameObject) {
+            grappledBall.transform.SetParent(null);
+            grappledBall.GetComponent<Rigidbody>().useGravity = true;
+            grappledBall.GetComponent<Rigidbody>().isKinematic = false;
             ballInArm = false;
 
-            tformBall.GetComponent<BallStat>().grappler = null;
-            tformBall.GetComponent<BallStat>().grappled = false;
+            grappledBall.GetComponent<BallStat>().grappler = null;
+            grappledBall.GetComponent<BallStat>().grappled = false;
         }
         if (gameObject.name == "Player") buttonThrow.SetActive(false);
     }

@@ -32,9 +32,9 @@ public class Punching : MonoBehaviour {
 
             try {
 
-                foreach (var collBall in detectedColl) {
-                    InputDamage isBall = collBall.GetComponent<InputDamage>();
-                    if (isBall != null) isBall.DamageTranslate(damageCurrent);
+                foreach (var collDamage in detectedColl) {
+                    InputDamage inputDamage = collDamage.GetComponent<InputDamage>();
+                    if (inputDamage != null) inputDamage.DamageTranslate(damageCurrent);
                 }
 
                 // The sound plays once per punch, and only when the sphere found any collider on
