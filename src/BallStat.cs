@@ -52,7 +52,7 @@ public class BallStat : MonoBehaviour {
 			gameObject.transform.position = startPosition.position;
 			gameObject.transform.rotation = startPosition.rotation;
 			// Zero velocity so the ball does not keep flying after the reset.
-			GetComponent<Rigidbody>().velocity = new Vector3 (0, 0, 0);
+			GetComponent<Rigidbody>().velocity = Vector3.zero;
 		} 
 		else 
 		{			

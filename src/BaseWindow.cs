@@ -11,7 +11,6 @@ public class BaseWindow : MonoBehaviour
         SetToFront();
     }
 
-    private static Comparison<Canvas> cp;
     private void SetToFront()
     {
         // This only reorders siblings in the hierarchy; the canvas sorting order set below decides
@@ -21,14 +20,14 @@ public class BaseWindow : MonoBehaviour
         if (canvases.Length > 0)
         {
             Array.Sort(canvases,
-                new Comparison<Canvas>((x, y) =>
+                (x, y) =>
                 {
                     if (x.sortingOrder > y.sortingOrder)
                         return 1;
                     if (x.sortingOrder < y.sortingOrder)
                         return -1;
                     return 0;
-                })
+                }
             );
             // This window's own canvas is in the array too, so its order rises by one on every
             // call, even when it is already on top.

@@ -38,8 +38,7 @@ public class ItemLoader : MonoBehaviour {
         // Keeps only one spawned item per loader.
         if (currentItem != null) Destroy(currentItem);
 
-        GameObject _newItem = Instantiate(itemObject[_counter], pointForObject.position, pointForObject.rotation) 
-            as GameObject;
+        GameObject _newItem = Instantiate(itemObject[_counter], pointForObject.position, pointForObject.rotation);
         
         // Non-ball items are parented so they follow the point. A ball stays free under physics
         // and needs a Rigidbody.

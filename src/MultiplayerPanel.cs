@@ -55,8 +55,7 @@ public class MultiplayerPanel : MonoBehaviour {
 			MultiplayerPanel prefab = Resources.Load<MultiplayerPanel>(PREFAB_NAME);
 			if (prefab != null)
 			{				
-				MultiplayerPanel go = Instantiate<MultiplayerPanel> (prefab);				
-				Instance = go;
+				Instance = Instantiate (prefab);
 			}
 			else
 			{
